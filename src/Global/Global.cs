@@ -1,3 +1,5 @@
+using System;
+
 namespace WebServiceDemo.Global
 {
     public class Global
@@ -6,7 +8,10 @@ namespace WebServiceDemo.Global
         /// Base address for every request built from a WebMethod; the trailing slash lets method
         /// names append directly.
         /// </summary>
-        public const string RawUrl = "http://api.geonames.org/";
+        public static string RawUrl
+        {
+            get { return Environment.GetEnvironmentVariable("RAW_URL") ?? "http://api.geonames.org/"; }
+        }
 
         public const string JsonContentType = "application/json";
         public const string HtmlContentType = "application/x-www-form-urlencoded";
